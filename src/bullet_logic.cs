@@ -12,10 +12,7 @@ public class bullet_logic : MonoBehaviour {
 	
 	}
 	
-	/// <summary>
-	/// Unity calls OnCollisionEnter, not this name, so this never runs from the engine.
-	/// </summary>
-	void OnCollision(Collision col) {
+	void OnCollisionEnter(Collision col) {
 		if (col.gameObject.tag == "Enemy") {
 			Destroy(col.gameObject);
 			Destroy(gameObject);

@@ -23,6 +23,7 @@ public class dieOnCollide : MonoBehaviour {
 		// A non-enemy trigger kills outright; an enemy costs 30 health per contact.
 		if (col.tag == "Player" && tag != "Enemy") {
 			col.GetComponent<Player>().die();
+			is_died = true;
 		} else if (col.tag == "Player" && tag == "Enemy") {
 			// Writes the raw value, so health can go below zero and trigger death in Player.
 			col.GetComponent<Player>().HealthStats["health"]._Value -= 30.0f;	

@@ -102,6 +102,10 @@ public class inventory_new : MonoBehaviour {
 			eat.eatFood(my_food);
 		}
 
+		if(inv_list.Count > 0 && item_selected >= 0)
+		if(GUI.Button(new Rect((rowSize.x/2) + 2*rowSize.x + listMargin.x , 0.78f*(listSize.y), rowSize.x, rowSize.y),"Drop Item"))
+			dropItem();
+
 		if(GUI.Button(new Rect((rowSize.x/2) + rowSize.x + listMargin.x , 0.9f*listSize.y, rowSize.x,rowSize.y), "Close Inventory"))
 			inventoryToggle();
 

@@ -129,6 +129,9 @@ public class JobTests
 		Assert.Equal(sugar + 20, Stats.Sugar);
 		Assert.Null(Stack("Twinkie"));
 		Assert.Equal(0, player.GetComponent<inventory_new>().item_selected);
+		Run("click Drop Item");
+		Assert.Equal(1, Stack("Apple").amount_of);
+		Assert.Equal(sugar + 20, Stats.Sugar);
 		Run("click Close Inventory");
 		Assert.True(Screen.lockCursor && Looks && Motor.enabled && Gun.canfire);
 	}
@@ -227,6 +230,17 @@ public class JobTests
 	}
 
 	[Fact]
+	public void ABulletCollidingWithANonTriggerEnemyDestroysBoth()
+	{
+		var enemy = new GameObject("target") { tag = "Enemy" };
+		enemy.transform.position = new Vector3(0, 1.4f, 6);
+		enemy.AddComponent<Collider>();
+		Run("fire", "wait 1");
+		Assert.DoesNotContain(enemy, Host.scene);
+		Assert.Null(GameObject.Find("bullet(Clone)"));
+	}
+
+	[Fact]
 	public void ZombiesSpawnWalkToThePlayerAndFillTheBoxUpToTheClampAfterTheDelay()
 	{
 		Run("wait 5");
@@ -251,10 +265,11 @@ public class JobTests
 	}
 
 	[Fact]
-	public void ThePitKillsThePlayer()
+	public void ThePitShowsYouDiedAndItsMainMenuButtonLoadsTheDeathLevel()
 	{
 		Run("hold A 1.5");
-		Assert.True(Shows("Game Over"));
+		Assert.True(Shows("You Died") && Shows("Game Over"));
+		Assert.Contains("level ZombieMenuTest", Run("click Main Menu"));
 	}
 
 	[Fact]
