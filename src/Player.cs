@@ -22,8 +22,8 @@ public class Player : MonoBehaviour
 	
 	void Update() {
 		Debug.Log(Health.ToString() + "\n");
-		// Only below zero triggers death; health clamped to exactly 0 elsewhere never does.
-		if (Health < 0 && !is_dead) {
+		// Zero or below triggers death once, after the pause menu is closed.
+		if (Health <= 0 && !is_dead && !GetComponent<pause_menu>().pause) {
 			is_dead = true;
 			die();
 		}

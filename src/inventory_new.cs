@@ -69,7 +69,7 @@ public class inventory_new : MonoBehaviour {
 		inventory_amount = 0;
 		for(int i = 0; i < inv_list.Count; i++){
 			if(inv_list[i].amount_of == 0)
-				inv_list.RemoveAt(i);
+				inv_list.RemoveAt(i--);
 			else
 				inventory_amount = inventory_amount + inv_list[i].amount_of;
 		}

@@ -142,6 +142,8 @@ public class pause_menu : MonoBehaviour {
 		
 		if (pause) {
 			menu = false;
+			instructions = false;
+			controls = false;
 			
 			pause = false;
 			

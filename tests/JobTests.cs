@@ -67,7 +67,7 @@ public class JobTests
 		Run("wait 1.7");
 		Assert.Equal(0, Stats.Health);
 		Assert.Equal("UNHEALTHY", Stats.status);
-		Assert.False(player.GetComponent<pause_menu>().dead);
+		Assert.True(player.GetComponent<pause_menu>().dead && Shows("Game Over"));
 	}
 
 	[Fact]
