@@ -10,8 +10,8 @@ public class mouse_look_lock : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Needs objects tagged MainCamera and Player, each with a MouseLook, when Start runs.
-		player_mouse_look = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<MouseLook>();
-		camera_mouse_look = GameObject.FindGameObjectWithTag("Player").GetComponent<MouseLook>();
+		camera_mouse_look = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<MouseLook>();
+		player_mouse_look = GameObject.FindGameObjectWithTag("Player").GetComponent<MouseLook>();
 		player = GameObject.FindGameObjectWithTag("Player");
 	}
 	
