@@ -38,7 +38,7 @@ public class pause_menu : MonoBehaviour {
 	
 	void OnGUI() {
 		// Window fills the screen minus windowMargin on every side.
-		windowRect = new Rect(windowMargin.x, windowMargin.y, (float)Screen.width - 2 * windowMargin.x, (float)Screen.height - windowMargin.y * 2);
+		windowRect = new Rect(windowMargin.x, windowMargin.y, Screen.width - 2 * windowMargin.x, Screen.height - windowMargin.y * 2);
 		if (pause && menu) {
 			GUI.Window(0, windowRect, pauseMenu, "Pause Menu");
 		}
@@ -107,8 +107,7 @@ public class pause_menu : MonoBehaviour {
 	
 	void deathMenu (int windowID) {
 		
-		// time is timeSinceLevelLoad, which keeps rising while paused because timeScale does not
-		// affect it.
+		// time is timeSinceLevelLoad, which follows timeScale, so it stops while paused.
 		GUI.Label(new Rect(windowRect.width/25, windowRect.height/25, windowRect.width - 2*(windowRect.width/25), windowRect.height - 5*(windowRect.height/25)), "GAME OVER" + "\n" + "Time Survived: " + time.ToString() + " Seconds" + "\n" + "Score: " + score.ToString("N2") + "\n" ,style2);
 		
 		if (GUI.Button (new Rect(windowRect.width/2 - windowRect.width/5/2 - windowRect.width/5 - windowRect.width/60, windowRect.height/2 - windowRect.height/5/2+4f*(windowRect.height/5/2), windowRect.width/5, windowRect.height/10-5), "Restart")) {
