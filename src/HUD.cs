@@ -18,9 +18,8 @@ public class HUD : MonoBehaviour {
 	void OnGUI() {
 		
 		//Ammo Ui
-		string test = transform.GetComponentInChildren<fire_object>().bullet_count.ToString();
 		// Reads the gun's count every GUI pass, so it always shows the current ammo.
-		GUI.Label(new Rect(Screen.width/30, Screen.height/30, 100, 25), "Bullets: " + test, style);
+		GUI.Label(new Rect(Screen.width/30, Screen.height/30, 100, 25), "Bullets: " + transform.GetComponentInChildren<fire_object>().bullet_count.ToString(), style);
 		
 		//Survival Time
 		float tempTime = GetComponent<pause_menu>().time;

@@ -18,7 +18,7 @@ public class Spawn : MonoBehaviour {
 			count--;
 			time = 0;
 		} else if (count >= 0) {
-			time++;;
+			time++;
 		}
 	}
 }

@@ -20,8 +20,7 @@ public class fire_object : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		executedTime = Time.time;
-		Transform o = transform.parent;
-		player = GetPlayer(o);
+		player = GetPlayer(transform.parent);
 	}
 	
 	/// <summary>

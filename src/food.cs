@@ -102,21 +102,18 @@ public class Food : MonoBehaviour {
 		GameObject player = GameObject.FindGameObjectWithTag("Player");
 		// Re-enables firing when the cursor leaves the food; this throws if the player has no
 		// fire_object child.
-		GameObject gun = player.GetComponentInChildren<fire_object>().gameObject;
-		gun.GetComponent<fire_object>().canfire = true;
+		player.GetComponentInChildren<fire_object>().canfire = true;
 		mouse_over = false;
 	   }
 	
 	void OnMouseDown() {
 		GameObject player = GameObject.FindGameObjectWithTag("Player");
-		Vector3 objectPos = this.transform.position;
-		float distance = Mathf.Sqrt((objectPos.x - player.transform.position.x) * (transform.position.x - player.transform.position.x) + (transform.position.y - player.transform.position.y) * (transform.position.y - player.transform.position.y) + (transform.position.z - player.transform.position.z) * (transform.position.z - player.transform.position.z));
+		float distance = Mathf.Sqrt((transform.position.x - player.transform.position.x) * (transform.position.x - player.transform.position.x) + (transform.position.y - player.transform.position.y) * (transform.position.y - player.transform.position.y) + (transform.position.z - player.transform.position.z) * (transform.position.z - player.transform.position.z));
 		// Clicking collects only within 5 world units of the player.
 		if(distance < 5) {
 			itemCollected();		
 		}
-		GameObject gun = player.GetComponentInChildren<fire_object>().gameObject;
-		gun.GetComponent<fire_object>().canfire = true;	
+		player.GetComponentInChildren<fire_object>().canfire = true;	
 	}
 	
 	

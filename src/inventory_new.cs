@@ -61,8 +61,7 @@ public class inventory_new : MonoBehaviour {
 		if(currentTime - executedTime > delay && picked_up.Count > 0){
 			executedTime = Time.time;
 			currentTime = 0;
-			string message = picked_up[picked_up.Count-1];
-			picked_up.Remove(message);
+			picked_up.Remove(picked_up[picked_up.Count-1]);
 		}
 
 		// eatItem only decrements amounts. Entries that have reached zero are removed here.
@@ -181,8 +180,7 @@ public class inventory_new : MonoBehaviour {
 
 		for(int i = 0; i < inv_list.Count; i++){
 			if(item.foodname == inv_list[i].foodname){
-				int amount = inv_list[i].amount_of;
-				inv_list[i].amount_of = amount + item.amount_of;
+				inv_list[i].amount_of += item.amount_of;
 				return;
 			}
 		}
@@ -223,8 +221,7 @@ public class inventory_new : MonoBehaviour {
 	/// </summary>
 	private void eatItem(){
 		AudioSource.PlayClipAtPoint(eat_sound, transform.position);
-		int element_amount = inv_list[item_selected].amount_of;
-		inv_list[item_selected].setAmount(element_amount - 1);
+		inv_list[item_selected].setAmount(inv_list[item_selected].amount_of - 1);
 
 		if (item_selected == inv_list.Count -1 && inv_list[inv_list.Count-1].amount_of == 0)
 			if(inv_list.Count-1 != 0)
@@ -235,8 +232,7 @@ public class inventory_new : MonoBehaviour {
 	/// Same bookkeeping as eatItem, but without the sound.
 	/// </summary>
 	private void dropItem(){
-		int element_amount = inv_list[item_selected].amount_of;
-		inv_list[item_selected].setAmount(element_amount - 1);
+		inv_list[item_selected].setAmount(inv_list[item_selected].amount_of - 1);
 		
 		if (item_selected == inv_list.Count -1 && inv_list[inv_list.Count-1].amount_of == 0)
 			if(inv_list.Count-1 != 0)
