@@ -221,15 +221,11 @@ public class inventory_new : MonoBehaviour {
 	/// </summary>
 	private void eatItem(){
 		AudioSource.PlayClipAtPoint(eat_sound, transform.position);
-		inv_list[item_selected].setAmount(inv_list[item_selected].amount_of - 1);
-
-		if (item_selected == inv_list.Count -1 && inv_list[inv_list.Count-1].amount_of == 0)
-			if(inv_list.Count-1 != 0)
-				item_selected--;
+		dropItem();
 	}
 
 	/// <summary>
-	/// Same bookkeeping as eatItem, but without the sound.
+	/// The bookkeeping of eatItem, without the sound.
 	/// </summary>
 	private void dropItem(){
 		inv_list[item_selected].setAmount(inv_list[item_selected].amount_of - 1);
